@@ -1,0 +1,56 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+using System.IO;
+
+namespace Chains
+{
+    /// <summary>
+    /// Persists volumes and the tutorial flag as three raw bytes: music, sound effects, tutorials
+    /// (1 = on).
+    /// </summary>
+    public class ConfigXbox
+    {
+        private static String DataFile = "config.ccf";
+
+        public static byte MusicVolume = 70;
+        public static byte SoundFXVolume = 85;
+        public static bool TutorialsEnabled = true;
+
+        public static void Load(ref StorageContainer Storage)
+        {
+            // On first run the file is created empty before Save, because Save writes only to an
+            // existing file.
+            if (!Storage.FileExists(DataFile))
+            {
+                Storage.CreateFile(DataFile).Close();
+                Save(ref Storage);
+            }
+            else
+            {
+                Stream vr = Storage.OpenFile(DataFile, FileMode.Open, FileAccess.Read);
+                // ReadByte returns -1 at end of stream, so a short file casts to 255 for a volume
+                // and false for tutorials.
+                MusicVolume = (byte)vr.ReadByte();
+                SoundFXVolume = (byte)vr.ReadByte();
+                TutorialsEnabled = vr.ReadByte() == 1;
+                vr.Close();
+            }
+        }
+
+        public static void Save(ref StorageContainer Storage)
+        {
+            if (Storage.FileExists(DataFile))
+            {
+
+                Stream vr = Storage.OpenFile(DataFile, FileMode.Truncate, FileAccess.Write);
+                vr.WriteByte(MusicVolume);
+                vr.WriteByte(SoundFXVolume);
+                vr.WriteByte(TutorialsEnabled ? (byte)1 : (byte)0);
+                vr.Close();
+            }
+        }
+
+    }
+}
