@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System;
 using System.IO;
+using Chains;
 
 /// <summary>
 /// Holds display, volume, tutorial and key settings, read from and written to a space-separated
@@ -23,20 +24,20 @@ public class ConfigPC
     /// Each key array holds one or more names split on '|'; Save needs two entries for the move,
     /// swap and special actions and at least one for the rest.
     /// </summary>
-    public static string[] KeyAccept;
-    public static string[] KeyBack;
-    public static string[] KeyPause;
-    public static string[] KeyMoveLeft;
-    public static string[] KeyMoveRight;
-    public static string[] KeyMoveUp;
-    public static string[] KeyMoveDown;
-    public static string[] KeyBreakChain;
-    public static string[] KeySwap;
-    public static string[] KeyAddTimeSpecial;
-    public static string[] KeyBombSpecial;
-    public static string[] KeyShuffleSpecial;
-    public static string[] KeyRotateCW;
-    public static string[] KeyRotateCCW;
+    public static string[] KeyAccept = { "Enter" };
+    public static string[] KeyBack = { "Escape" };
+    public static string[] KeyPause = { "P" };
+    public static string[] KeyMoveLeft = { "Left", "A" };
+    public static string[] KeyMoveRight = { "Right", "D" };
+    public static string[] KeyMoveUp = { "Up", "W" };
+    public static string[] KeyMoveDown = { "Down", "S" };
+    public static string[] KeyBreakChain = { "Space" };
+    public static string[] KeySwap = { "LShift", "RShift" };
+    public static string[] KeyAddTimeSpecial = { "1", "J" };
+    public static string[] KeyBombSpecial = { "2", "K" };
+    public static string[] KeyShuffleSpecial = { "3", "L" };
+    public static string[] KeyRotateCW = { "X" };
+    public static string[] KeyRotateCCW = { "Z" };
 
     static string DataFile = "data/config.ccf";
 

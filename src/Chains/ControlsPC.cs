@@ -49,10 +49,15 @@ namespace Chains
         }
 
         /// <summary>
-        /// Always returns false; nothing reads KeyboardPoll here.
+        /// True when any of the given keys is down as of the last Poll.
         /// </summary>
         public static bool IsKeyDown(Keys[] Key)
         {
+            foreach (Keys K in Key)
+            {
+                if (KeyboardPoll.IsKeyDown(K))
+                    return true;
+            }
             return false;
         }
 
