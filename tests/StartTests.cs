@@ -36,7 +36,7 @@ namespace Chains.Tests
             Fixture.Run(1);
             Color[] Pixels = new Color[Chains.GameScreenW * Chains.GameScreenH];
             Fixture.Game.GraphicsDevice.GetBackBufferData(Pixels);
-            return Enumerable.Range(0, Chains.GameScreenW).First(X => Pixels[120 * Chains.GameScreenW + X].B > 150);
+            return Enumerable.Range(0, Chains.GameScreenW).First(X => Pixels[140 * Chains.GameScreenW + X].B > 150 && Pixels[140 * Chains.GameScreenW + X].R < 100);
         }
 
         [Fact]

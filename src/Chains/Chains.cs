@@ -16,6 +16,7 @@ namespace Chains
     {
         public static XElement Xml;
         public static int GameScreenW, GameScreenH;
+        public static PlayerAwards Awards;
 
         private static Chains Current;
         private static GraphicsDeviceManager Graphics;
@@ -30,6 +31,7 @@ namespace Chains
 
             using (Stream XmlFile = TitleContainer.OpenStream("Content/Chains.xml"))
                 Xml = XElement.Load(XmlFile);
+            Awards = new PlayerAwards();
 
             // ConfigPC reads and writes data/config.ccf, relative to the working folder.
             Directory.CreateDirectory("data");
