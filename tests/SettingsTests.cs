@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
 namespace Chains.Tests
@@ -46,6 +47,20 @@ namespace Chains.Tests
             Assert.Equal(new Keys[] { Keys.R }, ControlsPC.RotateCCW);
             // KeyCombo has no "Pause" name: an unknown name binds A.
             Assert.Equal(new Keys[] { Keys.A }, ControlsPC.Pause);
+        }
+
+        [Fact]
+        public void XboxFirstLoadWritesThreeBytesAndEditedBytesAreRead()
+        {
+            StorageContainer Storage = new StorageContainer("storage");
+            ConfigXbox.Load(ref Storage);
+            Assert.Equal(new byte[] { 70, 85, 1 }, File.ReadAllBytes("storage/config.ccf"));
+
+            File.WriteAllBytes("storage/config.ccf", new byte[] { 20, 30, 0 });
+            ConfigXbox.Load(ref Storage);
+            Assert.Equal(20, ConfigXbox.MusicVolume);
+            Assert.Equal(30, ConfigXbox.SoundFXVolume);
+            Assert.False(ConfigXbox.TutorialsEnabled);
         }
 
         [Theory]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
 namespace Chains.Tests
@@ -56,6 +57,21 @@ namespace Chains.Tests
             // music5 lasts three seconds and ends on its own.
             Fixture.RunUntil(() => MediaPlayer.Queue.ActiveSong.Name == "music1");
             Assert.Equal(MediaState.Playing, MediaPlayer.State);
+        }
+
+        [Fact]
+        public void StartWritesThePlayerSettingsThatSaveAndLoadKeep()
+        {
+            Assert.Equal(new byte[] { 1, 1 }, File.ReadAllBytes(Path.Combine(Fixture.Folder, "data/storage/player1/settings")));
+
+            StorageContainer Storage = new StorageContainer(Path.Combine(Fixture.Folder, "data/storage"));
+            PlayerSettings.ControlsTutorialEnabled = false;
+            PlayerSettings.SaveSettings(ref Storage, "player1");
+            PlayerSettings.ControlsTutorialEnabled = true;
+            PlayerSettings.GlobalTutorialsEnabled = false;
+            PlayerSettings.LoadSettings(ref Storage, "player1");
+            Assert.False(PlayerSettings.ControlsTutorialEnabled);
+            Assert.True(PlayerSettings.GlobalTutorialsEnabled);
         }
 
         [Fact]

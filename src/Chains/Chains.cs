@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
 
 namespace Chains
 {
@@ -17,6 +18,10 @@ namespace Chains
         public static XElement Xml;
         public static int GameScreenW, GameScreenH;
         public static PlayerAwards Awards;
+        public static StorageContainer Storage;
+
+        // One local player's folder in the storage container, without a slash at its end.
+        private static string PlayerDir = "player1";
 
         private static Chains Current;
         private static GraphicsDeviceManager Graphics;
@@ -33,13 +38,24 @@ namespace Chains
                 Xml = XElement.Load(XmlFile);
             Awards = new PlayerAwards();
 
-            // ConfigPC reads and writes data/config.ccf, relative to the working folder.
-            Directory.CreateDirectory("data");
+            // Opening the container makes the data folder, where ConfigPC keeps config.ccf.
+            Storage = new StorageContainer("data/storage");
+#if XBOX
+            ConfigXbox.Load(ref Storage);
+            MediaPlayer.Volume = ConfigXbox.MusicVolume / 100f;
+#else
             ConfigPC.Load();
+            MediaPlayer.Volume = ConfigPC.MusicVolume / 100f;
+#endif
             Graphics.PreferredBackBufferWidth = ConfigPC.ResW;
             Graphics.PreferredBackBufferHeight = ConfigPC.ResH;
             Graphics.IsFullScreen = ConfigPC.Fullscreen;
-            MediaPlayer.Volume = ConfigPC.MusicVolume / 100f;
+
+            // LoadSettings opens the file without creating it, so a first start writes it first.
+            Storage.CreateDirectory(PlayerDir);
+            if (!Storage.FileExists(PlayerDir + PlayerSettings.SettingsName))
+                PlayerSettings.SaveSettings(ref Storage, PlayerDir);
+            PlayerSettings.LoadSettings(ref Storage, PlayerDir);
         }
 
         protected override void LoadContent()
@@ -63,9 +79,12 @@ namespace Chains
 
         protected override void Update(GameTime GameTime)
         {
+#if !XBOX
+            // Only ConfigPC.Load sets the keys up.
             ControlsPC.Poll();
             if (ControlsPC.IsKeyDown(ControlsPC.Back))
                 Exit();
+#endif
 
             SongPlayer.Update();
 
