@@ -14,7 +14,7 @@ namespace Chains.Tests
     /// </summary>
     public class GameFixture
     {
-        public Chains Game = null;
+        public Chains Game;
         public string Folder = Directory.CreateTempSubdirectory().FullName;
         public string FirstSong;
 
