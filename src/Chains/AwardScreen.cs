@@ -261,10 +261,16 @@ namespace Chains
                         PurchasePosition.Y += 5;
                 }
 
-                // Completed once the box is fully above the screen.
+                // Completed once the box is fully above the screen; the game then drops the
+                // pop-up, so its textures are released here.
                 if (Position.Y <= -BlockImage.Height)
                 {
                     Completed = true;
+                    BlockImage.Dispose();
+                    if (PercBlock != null)
+                        PercBlock.Dispose();
+                    if (PurchaseBlock != null)
+                        PurchaseBlock.Dispose();
                 }
             }
         }
