@@ -65,27 +65,27 @@ namespace Chains
         /// </summary>
         public Block Clone()
         {
-            Block break1 = new Block(Color);
+            Block Copy = new Block(Color);
 
-            break1.AddTime = AddTime;
-            break1.AddTimeFrame = AddTimeFrame;
-            break1.AddTimeNextFrame = AddTimeNextFrame;
-            break1.Alpha = Alpha;
-            break1.Bomb = Bomb;
-            break1.FadeOut = FadeOut;
-            break1.Hidden = Hidden;
-            break1.Locked = Locked;
-            break1.Multiplier = Multiplier;
-            break1.MultiplierAdd = MultiplierAdd;
-            break1.MultiplierAlpha = MultiplierAlpha;
-            break1.NewTime = NewTime;
-            break1.Shuffle = Shuffle;
-            break1.Time = Time;
-            break1.Timer = Timer;
-            break1.TimerEndAdd = TimerEndAdd;
-            break1.TimerEndAlpha = TimerEndAlpha;
+            Copy.AddTime = AddTime;
+            Copy.AddTimeFrame = AddTimeFrame;
+            Copy.AddTimeNextFrame = AddTimeNextFrame;
+            Copy.Alpha = Alpha;
+            Copy.Bomb = Bomb;
+            Copy.FadeOut = FadeOut;
+            Copy.Hidden = Hidden;
+            Copy.Locked = Locked;
+            Copy.Multiplier = Multiplier;
+            Copy.MultiplierAdd = MultiplierAdd;
+            Copy.MultiplierAlpha = MultiplierAlpha;
+            Copy.NewTime = NewTime;
+            Copy.Shuffle = Shuffle;
+            Copy.Time = Time;
+            Copy.Timer = Timer;
+            Copy.TimerEndAdd = TimerEndAdd;
+            Copy.TimerEndAlpha = TimerEndAlpha;
 
-            return break1;
+            return Copy;
         }
     }
 }
