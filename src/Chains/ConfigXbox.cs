@@ -29,13 +29,13 @@ namespace Chains
             }
             else
             {
-                Stream vr = Storage.OpenFile(DataFile, FileMode.Open, FileAccess.Read);
+                Stream ConfigFile = Storage.OpenFile(DataFile, FileMode.Open, FileAccess.Read);
                 // ReadByte returns -1 at end of stream, so a short file casts to 255 for a volume
                 // and false for tutorials.
-                MusicVolume = (byte)vr.ReadByte();
-                SoundFXVolume = (byte)vr.ReadByte();
-                TutorialsEnabled = vr.ReadByte() == 1;
-                vr.Close();
+                MusicVolume = (byte)ConfigFile.ReadByte();
+                SoundFXVolume = (byte)ConfigFile.ReadByte();
+                TutorialsEnabled = ConfigFile.ReadByte() == 1;
+                ConfigFile.Close();
             }
         }
 
@@ -44,11 +44,11 @@ namespace Chains
             if (Storage.FileExists(DataFile))
             {
 
-                Stream vr = Storage.OpenFile(DataFile, FileMode.Truncate, FileAccess.Write);
-                vr.WriteByte(MusicVolume);
-                vr.WriteByte(SoundFXVolume);
-                vr.WriteByte(TutorialsEnabled ? (byte)1 : (byte)0);
-                vr.Close();
+                Stream ConfigFile = Storage.OpenFile(DataFile, FileMode.Truncate, FileAccess.Write);
+                ConfigFile.WriteByte(MusicVolume);
+                ConfigFile.WriteByte(SoundFXVolume);
+                ConfigFile.WriteByte(TutorialsEnabled ? (byte)1 : (byte)0);
+                ConfigFile.Close();
             }
         }
 
