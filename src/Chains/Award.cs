@@ -37,7 +37,7 @@ namespace Chains
         {
             // Truncates toward zero: 2 of 3 gives 66. The float division gives no exception when
             // RequireNum is 0.
-            PercentComplete = (int)(((float)CurrentNum / (float)RequireNum) * (float)100);
+            PercentComplete = (int)((float)CurrentNum / RequireNum * 100);
         }
 
     }

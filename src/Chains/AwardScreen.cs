@@ -109,7 +109,7 @@ namespace Chains
                         {
                             // Fill width scales with CurrentNum / RequireNum; e.g. 10 of 20 on a
                             // 200 px bar fills x below 98 inside the 3 px border.
-                            float percent = (float)Award.CurrentNum / (float)Award.RequireNum;
+                            float percent = (float)Award.CurrentNum / Award.RequireNum;
 
                             int newwidth = (int)((PercBlock.Width - 3) * percent);
 
