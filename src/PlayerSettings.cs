@@ -16,9 +16,9 @@ public class PlayerSettings
         Stream PlayerFile = Storage.OpenFile((PlayerDir + SettingsName), FileMode.Open, FileAccess.Read);
 
         // each flag is stored as a single byte, 1 for true and 0 for false
-        ControlsTutorialEnabled = PlayerFile.ReadByte() == 1 ? true : false;
+        ControlsTutorialEnabled = PlayerFile.ReadByte() == 1;
         // A missing byte reads as -1, which is treated as false.
-        GlobalTutorialsEnabled = PlayerFile.ReadByte() == 1 ? true : false;
+        GlobalTutorialsEnabled = PlayerFile.ReadByte() == 1;
         PlayerFile.Close();
     }
 
@@ -26,7 +26,7 @@ public class PlayerSettings
     {
         // OpenOrCreate does not truncate, but both bytes are always rewritten, so the two-byte
         // layout stays intact.
-        Stream PlayerFile = Storage.OpenFile((PlayerDir + "/settings"), FileMode.OpenOrCreate, FileAccess.Write);
+        Stream PlayerFile = Storage.OpenFile((PlayerDir + SettingsName), FileMode.OpenOrCreate, FileAccess.Write);
 
         PlayerFile.WriteByte(ControlsTutorialEnabled ? (byte)1 : (byte)0);
         PlayerFile.WriteByte(GlobalTutorialsEnabled ? (byte)1 : (byte)0);
